@@ -70,7 +70,7 @@ public static class Program
 		foreach (var pref in PlayerPrefs.all)
 			Console.WriteLine($"pref {pref.Key} = {pref.Value}");
 		foreach (var (what, r) in GUI.drawn)
-			Console.WriteLine($"gui {what} at ({r.x:0.#}, {r.y:0.#}) size {r.width:0.#} x {r.height:0.#}");
+			Console.WriteLine($"gui {what.Replace('\n', ' ')} at ({r.x:0.#}, {r.y:0.#}) size {r.width:0.#} x {r.height:0.#}");
 	}
 
 	static string Describe(GameObject g)
@@ -80,7 +80,7 @@ public static class Program
 			s += g.collider.isTrigger ? ", trigger" : ", solid";
 		tk2dAnimatedSprite sprite = g.GetComponent<tk2dAnimatedSprite>();
 		if (sprite != null)
-			s += $", sprite {sprite.anim?.name} {(sprite.Playing ? "playing" : "stopped")}";
+			s += $", sprite {sprite.anim?.name + " "}{(sprite.Playing ? "playing" : "stopped")}";
 		if (g.animation != null)
 			s += $", animation {(g.animation.isPlaying ? "playing" : "stopped")} at speed {g.animation.states[0].speed}";
 		if (g.audio != null)

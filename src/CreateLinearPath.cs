@@ -21,7 +21,7 @@ public class CreateLinearPath : MonoBehaviour {
 	public int leval_numbr;
 	private GameObject man;
 	GameObject[] all_animal;
-	public static int life;
+	public static int life = 3;
 	private ArrayList touch_selected;
 	public static Vector3 dir;
 	public static ArrayList caught;

@@ -6,7 +6,8 @@ public class SplashTests
 	[Fact]
 	public void SplashWritesOnlyMissingDefaultsThenLoadsTheMenuAfterFiveSecondsKeepingTheSound()
 	{
-		Game.Begin("Splash");
+		Game.Begin();
+		Game.Play("load Splash");
 		PlayerPrefs.SetInt("levelsUnlocked", 4);
 		Game.Play("wait 4.9");
 		Assert.Equal("Splash", Application.loadedLevelName);
