@@ -10,6 +10,7 @@ public static class Scenes
 		Engine.Register("Splash", Splash);
 		Engine.Register("MainMenu", null);
 		Engine.Register("CreateFence", CreateFence);
+		Engine.Register("Freehand", Freehand);
 	}
 
 	static GameObject Prefab(string name, string tag = "Untagged") => Engine.MakePrefab(Make(name, tag));
@@ -37,6 +38,13 @@ public static class Scenes
 		return camera;
 	}
 
+	static GameObject Line()
+	{
+		GameObject line = Prefab("Line");
+		line.AddComponent<LineRenderer>();
+		return line;
+	}
+
 	static void Splash()
 	{
 		GameObject camera = Make("Main Camera", "MainCamera");
@@ -62,8 +70,7 @@ public static class Scenes
 		play.AddComponent<Animations_Prefab>();
 		CreateLinearPath path = play.AddComponent<CreateLinearPath>();
 		play.AddComponent<GamePlayUI>();
-		path.line = path.line_transparent = Prefab("Line");
-		path.line.AddComponent<LineRenderer>();
+		path.line = path.line_transparent = Line();
 		// Posts stand 1.2 apart on vertical fences and 1.28 on horizontal ones; each reaches the next
 		// one's centre, and the marker's box, 0.55 ahead of its post, covers up to what it meets.
 		Box(path.cube_h = Prefab("Post", "not_completed"), 0.4f, 2.6f, true);
@@ -91,6 +98,18 @@ public static class Scenes
 		Wall("Bottom Wall", 1.89f, -10, 33, 1);
 		if (GameObject.FindGameObjectWithTag("Sound") == null)
 			Sound();
+	}
+
+	static void Freehand()
+	{
+		View("Main Camera", "MainCamera");
+		RenderTexture texture = new RenderTexture(256, 256, 24, RenderTextureFormat.ARGB32, RenderTextureReadWrite.Linear);
+		View("Render Camera", "Untagged").camera.targetTexture = texture;
+		NewBehaviourScript fence = Make("Freehand").AddComponent<NewBehaviourScript>();
+		Box(fence.g = Prefab("Post"), 1, 1, false);
+		fence.line = Line();
+		fence.texture = texture;
+		Make("Player", "Player");
 	}
 
 	static void Wall(string name, float x, float y, float width, float height)

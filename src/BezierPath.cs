@@ -14,9 +14,9 @@ public class BezierPath
 	private List<Vector3> controlPointsMirror;
 	
 	//drawing points
-	private List<Vector3> drawingPoints0;
-	private List<Vector3> drawingPoints1;
-	private List<Vector3> drawingPoints2; //with mirroring
+	private List<Vector3> drawingPoints0 = new List<Vector3>();
+	private List<Vector3> drawingPoints1 = new List<Vector3>();
+	private List<Vector3> drawingPoints2 = new List<Vector3>(); //with mirroring
 	
 	public List<Vector3> GetDrawingPoints0()
 	{return drawingPoints0;}

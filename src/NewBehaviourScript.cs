@@ -73,7 +73,7 @@ public class NewBehaviourScript : MonoBehaviour
 			{
 				BezierPath bezierPath=new BezierPath();
 				bezierPath.SetControlPoints(points);
-				bezierPath.Interpolate(bezierPath.GetDrawingPoints0(),1f);
+				bezierPath.Interpolate(points,1f);
 				List<Vector3> predict_points = bezierPath.GetDrawingPoints0();
 				List<Vector3> final_point = new List<Vector3>();
 				
