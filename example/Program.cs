@@ -75,12 +75,13 @@ public static class Program
 
 	static string Describe(GameObject g)
 	{
-		string s = $"  {g.name} [{g.tag}] at {g.transform.position} z {g.transform.eulerAngles.z:0.#}";
+		Vector3 angles = g.transform.eulerAngles;
+		string s = $"  {g.name} [{g.tag}] at {g.transform.position} z {angles.z:0.#}" + (angles.x != 0 || angles.y != 0 ? $" (turned {angles})" : "");
 		if (g.collider != null)
 			s += g.collider.isTrigger ? ", trigger" : ", solid";
 		tk2dAnimatedSprite sprite = g.GetComponent<tk2dAnimatedSprite>();
 		if (sprite != null)
-			s += $", sprite {sprite.anim?.name + " "}{(sprite.Playing ? "playing" : "stopped")}";
+			s += $", sprite {(sprite.anim != null ? sprite.anim.name + " " : "")}{(sprite.Playing ? "playing" : "stopped")}";
 		if (g.animation != null)
 			s += $", animation {(g.animation.isPlaying ? "playing" : "stopped")} at speed {g.animation.states[0].speed}";
 		if (g.audio != null)

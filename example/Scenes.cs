@@ -11,6 +11,7 @@ public static class Scenes
 		Engine.Register("MainMenu", null);
 		Engine.Register("CreateFence", CreateFence);
 		Engine.Register("Freehand", Freehand);
+		Engine.Register("Props", Props);
 	}
 
 	static GameObject Prefab(string name, string tag = "Untagged") => Engine.MakePrefab(Make(name, tag));
@@ -110,6 +111,26 @@ public static class Scenes
 		fence.line = Line();
 		fence.texture = texture;
 		Make("Player", "Player");
+	}
+
+	static void Props()
+	{
+		Make("Main Camera", "MainCamera", 0, 0, -10).AddComponent<Camera>().gameObject.AddComponent<OrthographicCameraAdjustResolution>();
+		GameObject clip = Make("Clip", "Untagged", -10, 5);
+		clip.AddComponent<Animation>().states.Add(new AnimationState { name = "Walk", length = 0.5f });
+		clip.AddComponent<CustomeAnim>();
+		Make("Walker", "Untagged", -10, -5).AddComponent<AnimateAnimal>().animal = new AnimationCurve(new Keyframe(0, -0.5f), new Keyframe(1, 0.5f));
+		Make("Sprite", "Untagged", 5, 5).AddComponent<tk2dAnimatedSprite>().gameObject.AddComponent<RandomAnim>();
+		Make("Fence Piece", "Untagged", 10, -5).AddComponent<FenceRotate>();
+		Box(Make("Neighbour", "Untagged", 10.7f, -5), 0.5f, 0.5f, false);
+		GameObject sweeper = Make("Sweeper", "Untagged", -2, 5);
+		sweeper.transform.eulerAngles = new Vector3(0, 0, 30);
+		sweeper.AddComponent<CheckCatched>();
+		foreach (Vector3 side in new[] { Vector3.up, Vector3.down, Vector3.left, Vector3.right })
+			Box(Make("Box", "Untagged", -2 + 2 * side.x, 5 + 2 * side.y), 1, 1, false);
+		Make("Position", "Untagged", 3, -4).AddComponent<MyPos>();
+		if (GameObject.FindGameObjectWithTag("Sound") == null)
+			Sound();
 	}
 
 	static void Wall(string name, float x, float y, float width, float height)
