@@ -6,10 +6,10 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public class Collider : Component
+	public abstract class Collider : Component
 	{
 		public bool isTrigger;
-		internal virtual void Box(out Vector3 min, out Vector3 max) => min = max = transform.position;
+		internal abstract void Box(out Vector3 min, out Vector3 max);
 	}
 
 	public class BoxCollider : Collider

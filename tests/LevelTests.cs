@@ -112,11 +112,16 @@ public class LevelTests
 	[Fact]
 	public void AnimalTouchingAFenceBeingDrawnCostsALifeThenTheLevelReplaysOrTheGameEnds()
 	{
-		GameObject animal = Game.Place(Game.Level(1, 1)[0], -10, -7, 225);
-		Game.Fence(3, -6, 3, -4);
-		Game.Play("wait 0.5");
-		Game.Place(animal, 4.5f, -4, 180);
-		Game.Play("wait 0.7");
+		// Sends the animal into the side of a fence that is still being drawn up from (3, -6).
+		void Hit(GameObject animal)
+		{
+			Game.Place(animal, -10, -7, 225);
+			Game.Fence(3, -6, 3, -4);
+			Game.Play("wait 0.5");
+			Game.Place(animal, 4.5f, -4, 180);
+			Game.Play("wait 0.7");
+		}
+		Hit(Game.Level(1, 1)[0]);
 		Assert.Equal(2, CreateLinearPath.life);
 		Assert.Equal(0, Time.timeScale);
 		Game.Play("wait 1.5");
@@ -124,11 +129,7 @@ public class LevelTests
 		Game.Play("wait 2");
 		Assert.True(Game.Drew("2"));
 		CreateLinearPath.life = 1;
-		animal = Game.Place(Game.Find("Animal"), -10, -7, 225);
-		Game.Fence(3, -6, 3, -4);
-		Game.Play("wait 0.5");
-		Game.Place(animal, 4.5f, -4, 180);
-		Game.Play("wait 0.7");
+		Hit(Game.Find("Animal"));
 		Assert.True(Game.Drew("GameOver"));
 		Game.Play("wait 1.5");
 		Assert.Equal("MainMenu", Application.loadedLevelName);
