@@ -8,7 +8,8 @@ public static class Scenes
 	public static void Register()
 	{
 		Engine.Register("Splash", Splash);
-		Engine.Register("MainMenu", null);
+		// The menu is not part of these files; this scene does its part: a new game starts with three lives.
+		Engine.Register("MainMenu", () => CreateLinearPath.life = 3);
 		Engine.Register("CreateFence", CreateFence);
 		Engine.Register("Freehand", Freehand);
 		Engine.Register("Props", Props);

@@ -133,6 +133,8 @@ public class LevelTests
 		Assert.True(Game.Drew("GameOver"));
 		Game.Play("wait 1.5");
 		Assert.Equal("MainMenu", Application.loadedLevelName);
+		Game.Play("load CreateFence", "wait 2");
+		Assert.True(Game.Drew("3"));
 	}
 
 	[Fact]
