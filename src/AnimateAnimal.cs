@@ -11,6 +11,6 @@ public class AnimateAnimal : MonoBehaviour {
 		// Curve values must stay within -1 to 1, otherwise Asin returns NaN.
 		float x = Mathf.Asin (animal.Evaluate (Time.time));
 		transform.eulerAngles = new Vector3 (transform.eulerAngles.x, transform.eulerAngles.y, x * Mathf.Rad2Deg);
-		transform.Translate (transform.up * 0.1f);
+		transform.Translate (Vector3.up * 0.1f);
 	}
 }

@@ -10,7 +10,7 @@ public class CheckCatched : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		float ave=0;
+		float ave=100;
 		bool break_bool = true;
 		int count =0;
 		average = 0.0f;

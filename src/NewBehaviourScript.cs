@@ -27,7 +27,8 @@ public class NewBehaviourScript : MonoBehaviour
 			curr.GetComponent<LineRenderer>().SetPosition(i,final_point[i]);
 			yield return new WaitForSeconds(0.001f);
 		}
-		t = new Texture2D(256,256);
+		if(t == null)
+			t = new Texture2D(256,256);
 		RenderTexture.active = texture;
 		t.ReadPixels(new Rect(0,0,256,256),0,0);
 		Vector3 screen_points = Camera.main.WorldToScreenPoint(GameObject.FindGameObjectWithTag("Player").transform.position);
@@ -58,7 +59,7 @@ public class NewBehaviourScript : MonoBehaviour
 				curr = GameObject.Instantiate(line,Vector3.zero,Quaternion.identity) as GameObject;
 				points.Add(mousePos);
 			}
-			if(Input.GetMouseButton(0))
+			if(Input.GetMouseButton(0) && points.Count > 0)
 			{
 				Vector3 mousePos = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x,Input.mousePosition.y,10f));
 				// Skips repeated positions while the finger rests, so no duplicate points are
@@ -69,7 +70,7 @@ public class NewBehaviourScript : MonoBehaviour
 				}
 				lastv = mousePos;
 			}
-			if(Input.GetMouseButtonUp(0))
+			if(Input.GetMouseButtonUp(0) && points.Count > 0)
 			{
 				BezierPath bezierPath=new BezierPath();
 				bezierPath.SetControlPoints(points);
@@ -87,6 +88,7 @@ public class NewBehaviourScript : MonoBehaviour
 				}
 				
 				StartCoroutine(InstantiateFence(final_point));
+				points.Clear();
 			}
 		}
 	}

@@ -19,7 +19,8 @@ public class FreehandTests
 		Game.Begin();
 		Game.Play("load Freehand", "wait 0.1", "press " + Game.At(stroke[0].x, stroke[0].y));
 		Game.Play(stroke.Skip(1).Select(p => "move " + Game.At(p.x, p.y)).ToArray());
-		string log = Game.Play("release " + Game.At(x - 2, y - 2), "wait 3");
+		// A press while the posts still go up, held past them, adds nothing to the stroke.
+		string log = Game.Play("release " + Game.At(x - 2, y - 2), "press " + Game.At(x, y), "wait 3", "move " + Game.At(x + 4, y), "release " + Game.At(x + 4, y), "wait 1");
 		Assert.EndsWith(verdict + "\n", log);
 		Vector3[] posts = Engine.objects.Where(g => g.name == "Post").Select(g => g.transform.position).ToArray();
 		Assert.All(posts, p => Assert.Contains(stroke, s => (s - p).magnitude < 0.01f));

@@ -40,7 +40,7 @@ public class PropsTests
 		Vector3 at = walker.position;
 		Game.Play("wait 0.02");
 		Assert.Equal(30, walker.eulerAngles.z, 3);
-		Assert.True(walker.position - at == walker.rotation * walker.up * 0.1f);
+		Assert.True(walker.position - at == walker.up * 0.1f);
 		Game.Find("Clip").GetComponent<CustomeAnim>().stop = true;
 		Game.Play("wait 1");
 		Assert.False(clip.isPlaying);
