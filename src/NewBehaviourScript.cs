@@ -70,7 +70,7 @@ public class NewBehaviourScript : MonoBehaviour
 				}
 				lastv = mousePos;
 			}
-			if(Input.GetMouseButtonUp(0) && points.Count > 0)
+			if(Input.GetMouseButtonUp(0) && points.Count > 1)
 			{
 				BezierPath bezierPath=new BezierPath();
 				bezierPath.SetControlPoints(points);

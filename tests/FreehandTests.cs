@@ -22,6 +22,8 @@ public class FreehandTests
 		// A press while the posts still go up, held past them, adds nothing to the stroke.
 		string log = Game.Play("release " + Game.At(x - 2, y - 2), "press " + Game.At(x, y), "wait 3", "move " + Game.At(x + 4, y), "release " + Game.At(x + 4, y), "wait 1");
 		Assert.EndsWith(verdict + "\n", log);
+		// A tap with no move makes no fence and throws nothing.
+		Assert.DoesNotContain("Exception", Game.Play("press " + Game.At(x, y), "release " + Game.At(x, y), "wait 1"));
 		Vector3[] posts = Engine.objects.Where(g => g.name == "Post").Select(g => g.transform.position).ToArray();
 		Assert.All(posts, p => Assert.Contains(stroke, s => (s - p).magnitude < 0.01f));
 		Assert.All(posts.Skip(1).Zip(posts), pair => Assert.True((pair.First - pair.Second).sqrMagnitude > 0.2f));
