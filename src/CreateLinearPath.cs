@@ -38,10 +38,10 @@ public class CreateLinearPath : MonoBehaviour {
 	public static Texture2D wire_frame;
 	Texture2D ImgPopUpLevelClear;
 	Vector2 pivotForLevelClearedPopup;
-	Vector2 piovtForLabel;
+	Vector2 pivotForLabel;
 	Rect currRectForLevelClearedPopUp;
 	Rect currRectForLabel;
-	string levelCleareName, levelUnlockedName;
+	string levelClearedName, levelUnlockedName;
 	GameObject soundsPrefab;
 
 	/// <summary>
@@ -94,7 +94,7 @@ public class CreateLinearPath : MonoBehaviour {
 				Time.timeScale = 0;
 		}
 		currRectForLabel = new Rect(680, 470, ImgPopUpLevelClear.width - 20, ImgPopUpLevelClear.height - 20);
-		piovtForLabel = new Vector2(currRectForLabel.x + currRectForLabel.width * 0.45f,										currRectForLabel.y + currRectForLabel.height * 0.45f);
+		pivotForLabel = new Vector2(currRectForLabel.x + currRectForLabel.width * 0.45f,										currRectForLabel.y + currRectForLabel.height * 0.45f);
 	}
 	/// <summary>
 	/// Scales a rect toward screenCenter by currOffset: 0 collapses it to (960, 540), 1 returns it
@@ -135,8 +135,8 @@ public class CreateLinearPath : MonoBehaviour {
 			GUI.DrawTexture(currRectForLevelClearedPopUp, ImgPopUpLevelClear);
 			GUI.matrix = backup;
 			backup = GUI.matrix;
-			GUIUtility.ScaleAroundPivot(new Vector2(1 * Animations_Prefab.sizeCurve_ZoomInOutEffect.Evaluate((Time.realtimeSinceStartup - wholeLevelCompletedTime) * 1.8f),								1 * Animations_Prefab.sizeCurve_ZoomInOutEffect.Evaluate((Time.realtimeSinceStartup - wholeLevelCompletedTime) * 1.8f)),								piovtForLabel);
-			GUI.Label(currRectForLabel, levelCleareName + " complete!\n" + levelUnlockedName + " unlocked!",ButtonsSkin.customStyles[16]);		
+			GUIUtility.ScaleAroundPivot(new Vector2(1 * Animations_Prefab.sizeCurve_ZoomInOutEffect.Evaluate((Time.realtimeSinceStartup - wholeLevelCompletedTime) * 1.8f),								1 * Animations_Prefab.sizeCurve_ZoomInOutEffect.Evaluate((Time.realtimeSinceStartup - wholeLevelCompletedTime) * 1.8f)),								pivotForLabel);
+			GUI.Label(currRectForLabel, levelClearedName + " complete!\n" + levelUnlockedName + " unlocked!",ButtonsSkin.customStyles[16]);		
 			GUI.matrix = backup;
 			// Two real seconds after the final level is cleared, control returns to the main menu.
 			if(wholeLevelCompletedTime + 2 <= Time.realtimeSinceStartup){
@@ -152,70 +152,70 @@ public class CreateLinearPath : MonoBehaviour {
 	void AnimalLevelInfo(){
 		if(PlayerPrefs.GetInt("insane") == 0){
 			switch(PlayerPrefs.GetInt("animal")){
-			case 1: levelCleareName = "Chicken";
+			case 1: levelClearedName = "Chicken";
 					levelUnlockedName = "Goose";
 				break;
-			case 2: levelCleareName = "Goose";
+			case 2: levelClearedName = "Goose";
 					levelUnlockedName = "Turkey";
 				break;
-			case 3: levelCleareName = "Turkey";
+			case 3: levelClearedName = "Turkey";
 					levelUnlockedName = "Sheep";
 				break;
-			case 4: levelCleareName = "Sheep";
+			case 4: levelClearedName = "Sheep";
 					levelUnlockedName = "Pig";
 				break;
-			case 5: levelCleareName = "Pig";
+			case 5: levelClearedName = "Pig";
 					levelUnlockedName = "Goat";
 				break;
-			case 6: levelCleareName = "Goat";
+			case 6: levelClearedName = "Goat";
 					levelUnlockedName = "Donkey";
 				break;
-			case 7: levelCleareName = "Donkey";
+			case 7: levelClearedName = "Donkey";
 					levelUnlockedName = "Cow";
 				break;
-			case 8: levelCleareName = "Cow";
+			case 8: levelClearedName = "Cow";
 					levelUnlockedName = "Horse";
 				break;
-			case 9: levelCleareName = "Horse";
+			case 9: levelClearedName = "Horse";
 					levelUnlockedName = "Bull";
 				break;
-			case 10: levelCleareName = "Bull";
+			case 10: levelClearedName = "Bull";
 					 levelUnlockedName = "Insane Chicken";
 				break;
 			}
 		}
 		else{
 			switch(PlayerPrefs.GetInt("animal")){
-			case 1: levelCleareName = "Insane Chicken";
+			case 1: levelClearedName = "Insane Chicken";
 					levelUnlockedName = "Insane Goose";
 				break;
-			case 2: levelCleareName = "Insane Goose";
+			case 2: levelClearedName = "Insane Goose";
 					levelUnlockedName = "Insane Turkey";
 				break;
-			case 3: levelCleareName = "Insane Turkey";
+			case 3: levelClearedName = "Insane Turkey";
 					levelUnlockedName = "Insane Sheep";
 				break;
-			case 4: levelCleareName = "Insane Sheep";
+			case 4: levelClearedName = "Insane Sheep";
 					levelUnlockedName = "Insane Pig";
 				break;
-			case 5: levelCleareName = "Insane Pig";
+			case 5: levelClearedName = "Insane Pig";
 					levelUnlockedName = "Insane Goat";
 				break;
-			case 6: levelCleareName = "Insane Goat";
+			case 6: levelClearedName = "Insane Goat";
 					levelUnlockedName = "Insane Donkey";
 				break;
-			case 7: levelCleareName = "Insane Donkey";
+			case 7: levelClearedName = "Insane Donkey";
 					levelUnlockedName = "Insane Cow";
 				break;
-			case 8: levelCleareName = "Insane Cow";
+			case 8: levelClearedName = "Insane Cow";
 					levelUnlockedName = "Insane Horse";
 				break;
-			case 9: levelCleareName = "Insane Horse";
+			case 9: levelClearedName = "Insane Horse";
 					levelUnlockedName = "Insane Bull";
 				break;
 			// The last insane animal unlocks nothing, so levelUnlockedName keeps whatever it held
 			// before.
-			case 10: levelCleareName = "Insane Bull";
+			case 10: levelClearedName = "Insane Bull";
 				break;
 			}
 		}

@@ -52,7 +52,7 @@ public class GamePlayUI : MonoBehaviour
 	private Rect currRectForPlayBtn;
 	private Rect currRectForSoundBtn;
 	
-	private Vector2 pivotForHomrBtn;
+	private Vector2 pivotForHomeBtn;
 	private Vector2 pivotForPlayBtn;
 	private Vector2 pivotForSoundBtn;
 
@@ -157,7 +157,7 @@ public class GamePlayUI : MonoBehaviour
 		pivotForPauseBG = new Vector2(currRectForPauseBg.x + currRectForPauseBg.width * 0.45f,currRectForPauseBg.y + currRectForPauseBg.height * 0.45f);
 		
 		currRectForHomeBtn = new Rect(1070 , 520 , ButtonsSkin.customStyles[14].normal.background.width , ButtonsSkin.customStyles[14].normal.background.height);
-		pivotForHomrBtn = new Vector2(currRectForHomeBtn.x + currRectForHomeBtn.width * 0.45f , currRectForHomeBtn.y + currRectForHomeBtn.height * 0.45f);
+		pivotForHomeBtn = new Vector2(currRectForHomeBtn.x + currRectForHomeBtn.width * 0.45f , currRectForHomeBtn.y + currRectForHomeBtn.height * 0.45f);
 
 		currRectForPlayBtn = new Rect(800 , 520 , ButtonsSkin.customStyles[15].normal.background.width , ButtonsSkin.customStyles[15].normal.background.height);
 		pivotForPlayBtn = new Vector2(currRectForPlayBtn.x + currRectForPlayBtn.width * 0.45f , currRectForPlayBtn.y + currRectForPlayBtn.height * 0.45f);
@@ -439,7 +439,7 @@ public class GamePlayUI : MonoBehaviour
             backup = GUI.matrix;
             GUIUtility.ScaleAroundPivot(new Vector2(1f * Animations_Prefab.sizeCurve_ZoomInOutEffect.Evaluate((Time.realtimeSinceStartup - pauseStarted) * 1.8f),
                                                                          1f * Animations_Prefab.sizeCurve_ZoomInOutEffect.Evaluate((Time.realtimeSinceStartup  - pauseStarted) * 1.8f)),
-                                        pivotForHomrBtn);
+                                        pivotForHomeBtn);
             if(GUI.Button(currRectForHomeBtn,string.Empty,ButtonsSkin.customStyles[14]))
 			{
 				Application.LoadLevelAsync("MainMenu");
