@@ -59,7 +59,7 @@ public class AnimalPath : MonoBehaviour {
 		// timeScale stays 0 across a scene reload after a hit, so it is restored here.
 		Time.timeScale = 1;
 
-		ratio = (float)Screen.width / (float)Screen.height;
+		ratio = (float)Screen.width / Screen.height;
 		Debug.Log (ratio + "ratio che" + (transform.localScale.x/4));
 
 		collide_once=false;
@@ -87,7 +87,7 @@ public class AnimalPath : MonoBehaviour {
 		t.Apply (true, true);
 		// Caught when the filled region is at most 8% of the texture. At 178 by 100 that is 1424
 		// pixels or fewer.
-		if (((float)pixels/(float)(Mathf.CeilToInt(100*ratio)*100)) <= 0.08f) {
+		if (((float)pixels/(Mathf.CeilToInt(100*ratio)*100)) <= 0.08f) {
 			CreateLinearPath.caught.Add(this.gameObject);
 			gameObject.tag = "Finish";
 		}
@@ -220,8 +220,6 @@ public class AnimalPath : MonoBehaviour {
 	}
 		private bool collide_once;
 		void OnCollisionStay(Collision c) {
-			RaycastHit hit;
-			Vector3 min = Vector3.zero;
 		}
 	void GameOver()
 	{

@@ -50,7 +50,6 @@ public class BezierPath
 	List<Vector3> GetSegmentDrawingPoints0(Vector3 p0,Vector3 p1,Vector3 p2)
 	{
 		List<Vector3> segmentPoints = new List<Vector3>();
-		var vertex = p1 + (p0 - p1).normalized + (p2 - p1).normalized;	
 		segmentPoints.Add (p0); segmentPoints.Add (p1); segmentPoints.Add (p2); 
 		return segmentPoints;
 	}

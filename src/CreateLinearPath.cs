@@ -430,7 +430,6 @@ public class CreateLinearPath : MonoBehaviour {
 		{
 			if(Input.GetMouseButtonDown(0))
 			{
-				Ray r=Camera.main.ScreenPointToRay(Input.mousePosition);
 				temp_mouse_pos=Input.mousePosition;
 				PathFollow.allow_draw=true;
 				start_point=Camera.main.ScreenToWorldPoint(Input.mousePosition);
@@ -472,7 +471,6 @@ public class CreateLinearPath : MonoBehaviour {
 				if(drag_point.x < -14 ){
 					drag_point = new Vector3(-14, start_point.y, 0);
 				}
-				RaycastHit hh;
 			}
 			if(Input.GetMouseButtonUp(0)&&start_point!=Vector3.zero)
 			{
@@ -496,7 +494,6 @@ public class CreateLinearPath : MonoBehaviour {
 						if ((start_point - last_point).magnitude > 0.08f && !this.GetComponent<GamePlayUI>().isPaused) {
 							StartCoroutine (drawFence (start_point, last_point));
 							Ray r = Camera.main.ScreenPointToRay (temp_mouse_pos);
-							RaycastHit h;
 							RaycastHit[] hits = Physics.SphereCastAll (r, 0.7f, 10);
 							for (int i = 0; i < hits.Length; i++) {
 							// Layer 4 is Unity's Water layer; everything else hit near the press

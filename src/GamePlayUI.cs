@@ -217,13 +217,11 @@ public class GamePlayUI : MonoBehaviour
 	/// </summary>
 	public Rect Popup_Anim_function(Rect rect)
 	{
-		Rect temmpRect = new Rect(
+		return new Rect(
         screenCenter.x - ((screenCenter.x - rect.x) * currOffset),
         screenCenter.y - ((screenCenter.y - rect.y) * currOffset),
         rect.width * currOffset,
         rect.height * currOffset);
-        		    
-        return temmpRect;		
 	}
 	
 	/// <summary>
@@ -323,7 +321,7 @@ public class GamePlayUI : MonoBehaviour
 		
 		// GUI is authored for a fixed 1920x1080 layout and scaled to the real screen, so every
 		// Rect below is in that virtual space; e.g. on 1280x720 each axis is scaled by 0.667.
-		GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3((float)Screen.width / 1920f, (float)Screen.height / 1080f, 1));
+		GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(Screen.width / 1920f, Screen.height / 1080f, 1));
 		
 		screenCenter = new Rect(960 , 540, 100 , 100 );
 		 
