@@ -20,7 +20,8 @@ public class AnimalPath : MonoBehaviour {
 		soundsPrefab = GameObject.FindGameObjectWithTag ("Sound");
 		// The "animal" level 1 to 10 sets size and base speed, and insane mode multiplies speed by
 		// 2 instead of 1.5. For example, level 4 gives 2*1.5 = 3 units per second, or 4 when
-		// insane. Line 64 also needs the level to be between 1 and the length of a.
+		// insane. The sprite animation picked below also needs the level to be between 1 and the
+		// length of a.
 		if(PlayerPrefs.GetInt("animal")==1){
 			transform.localScale=transform.localScale*1f;
 			speed=1f*(PlayerPrefs.GetInt("insane")==0?1.5f:2f);
